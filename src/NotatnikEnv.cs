@@ -505,8 +505,12 @@ namespace Notatnik
 			}
 		}
 		
+		/// <summary>
+		/// Writes the index and settings files anew from what is loaded.
+		/// </summary>
 		public void RecoverConfigurationFiles()
 		{
+			Save(false);
 		}
 		
 		public void GatherRecoverInfo(

@@ -9,11 +9,6 @@ using System.Text;
 
 namespace Notatnik
 {
-	#region Event handlers
-
-	public delegate void NotatnikUpdateAvailableEvent(NotatnikUpdateManager sender, string cause, string info, ref bool Ok);
-		
-	#endregion
 	public class NotatnikUpdateManager
 	{
 		#region Update URL

@@ -1,0 +1,158 @@
+using System;
+using System.Windows.Forms;
+
+namespace Notatnik
+{
+    /// <summary>
+    /// The main window: one tab page per note, its Tag holding the note.
+    /// </summary>
+    public partial class frmMain : Form
+    {
+        private NotatnikEnv m_Env;
+
+        public frmMain(NotatnikEnv env)
+        {
+            InitializeComponent();
+            m_Env = env;
+            NotatnikSettings settings = env.Settings;
+            this.SetBounds(settings.MainWinLeft, settings.MainWinTop, settings.MainWinWidth, settings.MainWinHeight);
+            for (int i = 0; i < env.GetNoteCount(); i++)
+            {
+                AddTab(env.GetNote(i));
+            }
+            StartAutoSave();
+        }
+
+        /// <summary>
+        /// Adds a note at the end of the license's limit, or throws its NotatnikException.
+        /// </summary>
+        public TabPage NewNote()
+        {
+            NotatnikNote note = m_Env.GetNote(m_Env.AddNote());
+            note.Setup();
+            TabPage page = AddTab(note);
+            tcNotes.SelectedTab = page;
+            return page;
+        }
+
+        /// <summary>
+        /// An empty name leaves the name as it was.
+        /// </summary>
+        public void RenameNote(TabPage page, string name)
+        {
+            if (name != "")
+            {
+                ((NotatnikNote)page.Tag).DisplayName = name;
+                page.Text = name;
+            }
+        }
+
+        /// <summary>
+        /// The note leaves the index; its file stays, so Restore lists it.
+        /// </summary>
+        public void CloseNote(TabPage page)
+        {
+            m_Env.RemoveNote((NotatnikNote)page.Tag);
+            int index = tcNotes.TabPages.IndexOf(page);
+            // Mono's TabControl fails when the selected page is removed while it holds the focus.
+            tcNotes.SelectedIndex = -1;
+            tcNotes.TabPages.Remove(page);
+            tcNotes.SelectedIndex = Math.Min(index, tcNotes.TabCount - 1);
+            page.Dispose();
+        }
+
+        public void SaveAll()
+        {
+            m_Env.SaveAllNotes();
+            m_Env.Save(true);
+        }
+
+        private TabPage AddTab(NotatnikNote note)
+        {
+            NotatnikTab tab = new NotatnikTab();
+            tab.Dock = DockStyle.Fill;
+            tab.Init(note);
+            TabPage page = new TabPage(note.DisplayName);
+            page.Tag = note;
+            page.Controls.Add(tab);
+            tcNotes.TabPages.Add(page);
+            return page;
+        }
+
+        /// <summary>
+        /// No timer runs when the period is 0 or less.
+        /// </summary>
+        private void StartAutoSave()
+        {
+            tmrAutoSave.Enabled = false;
+            if (m_Env.Settings.AutoSavePeriod > 0)
+            {
+                tmrAutoSave.Interval = m_Env.Settings.AutoSavePeriod * 1000;
+                tmrAutoSave.Enabled = true;
+            }
+        }
+
+        private void ShowError(string message)
+        {
+            MessageBox.Show(this, message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+        }
+
+        private void tmrAutoSave_Tick(object sender, EventArgs e)
+        {
+            SaveAll();
+        }
+
+        private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (this.WindowState == FormWindowState.Normal)
+            {
+                m_Env.Settings.MainWinLeft = this.Left;
+                m_Env.Settings.MainWinTop = this.Top;
+                m_Env.Settings.MainWinWidth = this.Width;
+                m_Env.Settings.MainWinHeight = this.Height;
+            }
+            SaveAll();
+        }
+
+        private void miNewNote_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                NewNote();
+            }
+            catch (NotatnikException ex)
+            {
+                ShowError(ex.Message);
+            }
+        }
+
+        private void miRenameNote_Click(object sender, EventArgs e)
+        {
+            TabPage page = tcNotes.SelectedTab;
+            if (page == null)
+            {
+                return;
+            }
+            string name = frmInput.Ask(this, "Rename note", "Name of the note:", ((NotatnikNote)page.Tag).DisplayName, false);
+            if (name != null)
+            {
+                RenameNote(page, name);
+            }
+        }
+
+        private void miCloseNote_Click(object sender, EventArgs e)
+        {
+            TabPage page = tcNotes.SelectedTab;
+            if (page != null && MessageBox.Show(this, "Close the note '" + page.Text + "'? Its file stays in the notes folder.",
+                "Close note", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                CloseNote(page);
+            }
+        }
+
+        private void miExit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}
