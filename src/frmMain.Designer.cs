@@ -23,6 +23,8 @@ namespace Notatnik
             this.miNewNote = new System.Windows.Forms.ToolStripMenuItem();
             this.miRenameNote = new System.Windows.Forms.ToolStripMenuItem();
             this.miCloseNote = new System.Windows.Forms.ToolStripMenuItem();
+            this.miPassword = new System.Windows.Forms.ToolStripMenuItem();
+            this.miLock = new System.Windows.Forms.ToolStripMenuItem();
             this.miSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.miExit = new System.Windows.Forms.ToolStripMenuItem();
             this.tcNotes = new System.Windows.Forms.TabControl();
@@ -45,6 +47,8 @@ namespace Notatnik
             this.miNewNote,
             this.miRenameNote,
             this.miCloseNote,
+            this.miPassword,
+            this.miLock,
             this.miSeparator1,
             this.miExit});
             this.miNote.Name = "miNote";
@@ -68,6 +72,18 @@ namespace Notatnik
             this.miCloseNote.Name = "miCloseNote";
             this.miCloseNote.Text = "&Close note";
             this.miCloseNote.Click += new System.EventHandler(this.miCloseNote_Click);
+            // 
+            // miPassword
+            // 
+            this.miPassword.Name = "miPassword";
+            this.miPassword.Text = "&Password...";
+            this.miPassword.Click += new System.EventHandler(this.miPassword_Click);
+            // 
+            // miLock
+            // 
+            this.miLock.Name = "miLock";
+            this.miLock.Text = "&Lock";
+            this.miLock.Click += new System.EventHandler(this.miLock_Click);
             // 
             // miExit
             // 
@@ -114,6 +130,8 @@ namespace Notatnik
         private System.Windows.Forms.ToolStripMenuItem miNewNote;
         private System.Windows.Forms.ToolStripMenuItem miRenameNote;
         private System.Windows.Forms.ToolStripMenuItem miCloseNote;
+        private System.Windows.Forms.ToolStripMenuItem miPassword;
+        private System.Windows.Forms.ToolStripMenuItem miLock;
         private System.Windows.Forms.ToolStripSeparator miSeparator1;
         private System.Windows.Forms.ToolStripMenuItem miExit;
         private System.Windows.Forms.TabControl tcNotes;

@@ -61,6 +61,32 @@ namespace Notatnik
             page.Dispose();
         }
 
+        /// <summary>
+        /// Protects the note with the password or changes it; an empty password removes the
+        /// protection. The note is saved, so its file matches it.
+        /// </summary>
+        public void SetPassword(NotatnikNote note, string password)
+        {
+            note.ChangeProtection(password != "", password);
+            m_Env.SavingManager.ScheduleSaving(note.Filename, note.ProtectContent(note.Body), m_Env.Settings.BackupPeriod);
+        }
+
+        /// <summary>
+        /// Locks an opened protected note again; other notes are left alone.
+        /// </summary>
+        public void LockNote(NotatnikNote note)
+        {
+            if (note.Encrypted && note.Decrypted)
+            {
+                byte[] content = note.ProtectContent(note.Body);
+                note.SetEncryptedContent(content);
+                note.ForgetDecrypted();
+                note.ForgetPassword();
+                m_Env.SavingManager.ScheduleSaving(note.Filename, content, m_Env.Settings.BackupPeriod);
+                note.Tab.Init(note);
+            }
+        }
+
         public void SaveAll()
         {
             m_Env.SaveAllNotes();
@@ -147,6 +173,41 @@ namespace Notatnik
                 "Close note", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 CloseNote(page);
+            }
+        }
+
+        private void miPassword_Click(object sender, EventArgs e)
+        {
+            TabPage page = tcNotes.SelectedTab;
+            if (page == null)
+            {
+                return;
+            }
+            NotatnikNote note = (NotatnikNote)page.Tag;
+            if (note.Encrypted && !note.Decrypted && !note.Tab.AskUnlock())
+            {
+                return;
+            }
+            string password = frmInput.Ask(this, "Password", "Password of '" + note.DisplayName +
+                "' (leave it empty to remove the protection):", "", true);
+            if (password != null)
+            {
+                try
+                {
+                    SetPassword(note, password);
+                }
+                catch (NotatnikException ex)
+                {
+                    ShowError(ex.Message);
+                }
+            }
+        }
+
+        private void miLock_Click(object sender, EventArgs e)
+        {
+            if (tcNotes.SelectedTab != null)
+            {
+                LockNote((NotatnikNote)tcNotes.SelectedTab.Tag);
             }
         }
 
