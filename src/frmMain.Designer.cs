@@ -26,6 +26,9 @@ namespace Notatnik
             this.miPassword = new System.Windows.Forms.ToolStripMenuItem();
             this.miLock = new System.Windows.Forms.ToolStripMenuItem();
             this.miSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.miRestore = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.miExit = new System.Windows.Forms.ToolStripMenuItem();
             this.tcNotes = new System.Windows.Forms.TabControl();
             this.tmrAutoSave = new System.Windows.Forms.Timer(this.components);
@@ -50,6 +53,9 @@ namespace Notatnik
             this.miPassword,
             this.miLock,
             this.miSeparator1,
+            this.miRestore,
+            this.miSettings,
+            this.miSeparator2,
             this.miExit});
             this.miNote.Name = "miNote";
             this.miNote.Text = "&Note";
@@ -84,6 +90,18 @@ namespace Notatnik
             this.miLock.Name = "miLock";
             this.miLock.Text = "&Lock";
             this.miLock.Click += new System.EventHandler(this.miLock_Click);
+            // 
+            // miRestore
+            // 
+            this.miRestore.Name = "miRestore";
+            this.miRestore.Text = "R&estore notes...";
+            this.miRestore.Click += new System.EventHandler(this.miRestore_Click);
+            // 
+            // miSettings
+            // 
+            this.miSettings.Name = "miSettings";
+            this.miSettings.Text = "&Settings...";
+            this.miSettings.Click += new System.EventHandler(this.miSettings_Click);
             // 
             // miExit
             // 
@@ -133,6 +151,9 @@ namespace Notatnik
         private System.Windows.Forms.ToolStripMenuItem miPassword;
         private System.Windows.Forms.ToolStripMenuItem miLock;
         private System.Windows.Forms.ToolStripSeparator miSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem miRestore;
+        private System.Windows.Forms.ToolStripMenuItem miSettings;
+        private System.Windows.Forms.ToolStripSeparator miSeparator2;
         private System.Windows.Forms.ToolStripMenuItem miExit;
         private System.Windows.Forms.TabControl tcNotes;
         private System.Windows.Forms.Timer tmrAutoSave;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Notatnik
@@ -85,6 +87,44 @@ namespace Notatnik
                 m_Env.SavingManager.ScheduleSaving(note.Filename, content, m_Env.Settings.BackupPeriod);
                 note.Tab.Init(note);
             }
+        }
+
+        /// <summary>
+        /// The entry's note becomes a new note: a plain note's text, or a protected one's file
+        /// bytes, written to the new note's file at once since a locked note is not saved.
+        /// </summary>
+        public TabPage RestoreNote(NotatnikRecoverEntry entry)
+        {
+            TabPage page = NewNote();
+            NotatnikNote note = (NotatnikNote)page.Tag;
+            RenameNote(page, entry.DisplayName);
+            if (entry.Note.Encrypted)
+            {
+                byte[] content = File.ReadAllBytes(entry.Note.Filename);
+                note.SetEncryptedContent(content);
+                SafeSaver.Save(content, note.Filename, m_Env.ConfDir);
+            }
+            else
+            {
+                note.Body = entry.Note.Body;
+            }
+            note.Tab.Init(note);
+            m_Env.Save(true);
+            return page;
+        }
+
+        /// <summary>
+        /// Takes the values of a Settings dialog closed with OK.
+        /// </summary>
+        public void ApplySettings(frmSettings dlg)
+        {
+            NotatnikSettings settings = m_Env.Settings;
+            settings.RunOnStartup = dlg.cbRunOnStartup.Checked;
+            settings.AutomaticUpdateEnabled = dlg.cbCheckForUpdates.Checked;
+            settings.BackupPeriod = dlg.BackupPeriodMins;
+            settings.AutoSavePeriod = dlg.AutoSavePeriodSecs;
+            StartAutoSave();
+            m_Env.Save(true);
         }
 
         public void SaveAll()
@@ -208,6 +248,48 @@ namespace Notatnik
             if (tcNotes.SelectedTab != null)
             {
                 LockNote((NotatnikNote)tcNotes.SelectedTab.Tag);
+            }
+        }
+
+        private void miRestore_Click(object sender, EventArgs e)
+        {
+            ArrayList entries = new ArrayList();
+            m_Env.GatherRecoverInfo(entries, false);
+            foreach (NotatnikRecoverEntry entry in entries)
+            {
+                if (entry.EntryType == NotatnikRecoverEntryType.IndexFileMissing ||
+                    entry.EntryType == NotatnikRecoverEntryType.SettingsFileMissing)
+                {
+                    m_Env.RecoverConfigurationFiles();
+                    break;
+                }
+            }
+            using (frmRestore dlg = new frmRestore())
+            {
+                dlg.Init(entries);
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    try
+                    {
+                        RestoreNote(dlg.SelectedEntry);
+                    }
+                    catch (NotatnikException ex)
+                    {
+                        ShowError(ex.Message);
+                    }
+                }
+            }
+        }
+
+        private void miSettings_Click(object sender, EventArgs e)
+        {
+            using (frmSettings dlg = new frmSettings())
+            {
+                dlg.Init(m_Env);
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    ApplySettings(dlg);
+                }
             }
         }
 
