@@ -308,6 +308,7 @@ namespace Notatnik
                 try
 				{
 					key.SetValue("Folder", path, RegistryValueKind.String);
+					key.SetValue(NotatnikConsts.RegistryFirstRunKeyName, NotatnikConsts.RegistryFirstRunKeyValue);
 				}
 				finally
 				{

@@ -30,6 +30,11 @@ namespace Notatnik
             this.miSettings = new System.Windows.Forms.ToolStripMenuItem();
             this.miSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.miExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.miHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.miTips = new System.Windows.Forms.ToolStripMenuItem();
+            this.miCheckForUpdates = new System.Windows.Forms.ToolStripMenuItem();
+            this.miLicense = new System.Windows.Forms.ToolStripMenuItem();
+            this.miAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.tcNotes = new System.Windows.Forms.TabControl();
             this.tmrAutoSave = new System.Windows.Forms.Timer(this.components);
             this.msMain.SuspendLayout();
@@ -38,7 +43,8 @@ namespace Notatnik
             // msMain
             // 
             this.msMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.miNote});
+            this.miNote,
+            this.miHelp});
             this.msMain.Location = new System.Drawing.Point(0, 0);
             this.msMain.Name = "msMain";
             this.msMain.Size = new System.Drawing.Size(484, 24);
@@ -109,6 +115,40 @@ namespace Notatnik
             this.miExit.Text = "E&xit";
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
             // 
+            // miHelp
+            // 
+            this.miHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miTips,
+            this.miCheckForUpdates,
+            this.miLicense,
+            this.miAbout});
+            this.miHelp.Name = "miHelp";
+            this.miHelp.Text = "&Help";
+            // 
+            // miTips
+            // 
+            this.miTips.Name = "miTips";
+            this.miTips.Text = "Startup &tips...";
+            this.miTips.Click += new System.EventHandler(this.miTips_Click);
+            // 
+            // miCheckForUpdates
+            // 
+            this.miCheckForUpdates.Name = "miCheckForUpdates";
+            this.miCheckForUpdates.Text = "&Check for updates";
+            this.miCheckForUpdates.Click += new System.EventHandler(this.miCheckForUpdates_Click);
+            // 
+            // miLicense
+            // 
+            this.miLicense.Name = "miLicense";
+            this.miLicense.Text = "&License...";
+            this.miLicense.Click += new System.EventHandler(this.miLicense_Click);
+            // 
+            // miAbout
+            // 
+            this.miAbout.Name = "miAbout";
+            this.miAbout.Text = "&About";
+            this.miAbout.Click += new System.EventHandler(this.miAbout_Click);
+            // 
             // tcNotes
             // 
             this.tcNotes.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -134,6 +174,7 @@ namespace Notatnik
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "CupNotes";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmMain_FormClosing);
+            this.Shown += new System.EventHandler(this.frmMain_Shown);
             this.msMain.ResumeLayout(false);
             this.msMain.PerformLayout();
             this.ResumeLayout(false);
@@ -155,6 +196,11 @@ namespace Notatnik
         private System.Windows.Forms.ToolStripMenuItem miSettings;
         private System.Windows.Forms.ToolStripSeparator miSeparator2;
         private System.Windows.Forms.ToolStripMenuItem miExit;
+        private System.Windows.Forms.ToolStripMenuItem miHelp;
+        private System.Windows.Forms.ToolStripMenuItem miTips;
+        private System.Windows.Forms.ToolStripMenuItem miCheckForUpdates;
+        private System.Windows.Forms.ToolStripMenuItem miLicense;
+        private System.Windows.Forms.ToolStripMenuItem miAbout;
         private System.Windows.Forms.TabControl tcNotes;
         private System.Windows.Forms.Timer tmrAutoSave;
     }

@@ -127,6 +127,51 @@ namespace Notatnik
             m_Env.Save(true);
         }
 
+        /// <summary>
+        /// Checks on the update manager's thread and offers an update in frmUpdate; a check asked
+        /// for by the user tells when no update was found.
+        /// </summary>
+        public void CheckForUpdates(bool onDemand)
+        {
+            NotatnikUpdateManager updater = new NotatnikUpdateManager();
+            bool offered = false;
+            updater.UpdateAvailable += delegate(object sender, string title, string content, ref bool ok)
+            {
+                offered = true;
+                ok = (bool)Invoke(new Func<string, string, bool>(OfferUpdate), title, content);
+            };
+            if (onDemand)
+            {
+                updater.UpdateFinished += delegate
+                {
+                    if (!offered)
+                    {
+                        BeginInvoke(new MethodInvoker(delegate
+                        {
+                            MessageBox.Show(this, "No update was found.", "Check for updates",
+                                MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }));
+                    }
+                };
+            }
+            updater.CheckForUpdates();
+        }
+
+        /// <summary>
+        /// Shows the tips from index; closing stores the box and the next tip for the next start.
+        /// </summary>
+        public void ShowTips(int index)
+        {
+            using (frmTips dlg = new frmTips())
+            {
+                dlg.Init(index, m_Env.Settings.ShowTipsOnStartup);
+                dlg.ShowDialog(this);
+                m_Env.Settings.ShowTipsOnStartup = dlg.ShowOnStartup;
+                m_Env.Settings.CurrTipIndex = frmTips.NextTipIndex(dlg.Index);
+                m_Env.Save(true);
+            }
+        }
+
         public void SaveAll()
         {
             m_Env.SaveAllNotes();
@@ -158,6 +203,18 @@ namespace Notatnik
             }
         }
 
+        private bool OfferUpdate(string title, string content)
+        {
+            using (frmUpdate dlg = new frmUpdate())
+            {
+                dlg.Init(title, content, m_Env.Settings.AutomaticUpdateEnabled);
+                bool ok = dlg.ShowDialog(this) == DialogResult.OK;
+                m_Env.Settings.AutomaticUpdateEnabled = !dlg.cbDontAutoUpdate.Checked;
+                m_Env.Save(true);
+                return ok;
+            }
+        }
+
         private void ShowError(string message)
         {
             MessageBox.Show(this, message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -166,6 +223,22 @@ namespace Notatnik
         private void tmrAutoSave_Tick(object sender, EventArgs e)
         {
             SaveAll();
+        }
+
+        private void frmMain_Shown(object sender, EventArgs e)
+        {
+            if (m_Env.IsFirstLaunch())
+            {
+                ShowTips(0);
+            }
+            else if (m_Env.Settings.ShowTipsOnStartup)
+            {
+                ShowTips(m_Env.Settings.CurrTipIndex);
+            }
+            if (m_Env.Settings.AutomaticUpdateEnabled)
+            {
+                CheckForUpdates(false);
+            }
         }
 
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
@@ -296,6 +369,46 @@ namespace Notatnik
         private void miExit_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        private void miTips_Click(object sender, EventArgs e)
+        {
+            ShowTips(m_Env.Settings.CurrTipIndex);
+        }
+
+        private void miCheckForUpdates_Click(object sender, EventArgs e)
+        {
+            CheckForUpdates(true);
+        }
+
+        private void miLicense_Click(object sender, EventArgs e)
+        {
+            NotatnikLicenseMan license = m_Env.LicenseMan;
+            string key = frmInput.Ask(this, "License", "Edition: " + license.LicenseDescription +
+                "\r\nLimitations: " + license.LicenseLimitations + "\r\nLicense key:", license.LicenseKey, false);
+            if (key == null)
+            {
+                return;
+            }
+            if (license.SetLicenseKey(key))
+            {
+                MessageBox.Show(this, "The license was accepted: " + license.LicenseDescription + " edition.", "License",
+                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            else
+            {
+                ShowError("The license key is not valid.");
+            }
+        }
+
+        private void miAbout_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(this, NotatnikConsts.ProductName + " " + NotatnikConsts.ProductEditionName +
+                "\r\nVersion " + NotatnikConsts.ProductVersionLong +
+                "\r\n" + NotatnikConsts.ProductCopyright +
+                "\r\nReleased " + NotatnikConsts.ProductReleaseDate +
+                "\r\n" + NotatnikConsts.ProductPage,
+                "About " + NotatnikConsts.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

@@ -112,6 +112,6 @@ namespace Notatnik
         private System.Windows.Forms.WebBrowser webBrowser;
         private System.Windows.Forms.Button btnUpdate;
         private System.Windows.Forms.Button btnCancel;
-        private System.Windows.Forms.CheckBox cbDontAutoUpdate;
+        public System.Windows.Forms.CheckBox cbDontAutoUpdate;
     }
 }

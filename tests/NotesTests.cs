@@ -25,6 +25,8 @@ namespace CupNotes.Tests
             Assert.Equal(NotatnikEnvironmentPreparationResult.Success, env.PrepareEnvironment());
             env.Cleanup();
 
+            Assert.True(env.IsFirstLaunch());
+            Assert.False(env.IsFirstLaunch());
             Assert.Equal(1, env.GetNoteCount());
             Assert.Equal(dir, env.ConfDir);
             Assert.Equal("Untitled?" + Path.GetFileName(env.GetNote(0).Filename) + "\r\n", File.ReadAllText(dir + ".index"));
@@ -42,6 +44,7 @@ namespace CupNotes.Tests
             form.RenameNote(page, "Shopping");
             TestEnv.Editor((NotatnikNote)page.Tag).Text = "milk";
             string body = ((NotatnikNote)page.Tag).Body;
+            env.Settings.ShowTipsOnStartup = false;
             form.Show();
             form.Close();
             env.Cleanup();

@@ -15,6 +15,9 @@ namespace CupNotes.Tests
     /// </summary>
     static class TestEnv
     {
+        /// <summary>
+        /// A new notes folder of a user who has started CupNotes before.
+        /// </summary>
         public static string NewFolder()
         {
             Assert.StartsWith(Path.GetTempPath(), Environment.GetEnvironmentVariable("HOME") + "/");
@@ -23,6 +26,7 @@ namespace CupNotes.Tests
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(NotatnikConsts.RegistryHome))
             {
                 key.SetValue("Folder", dir);
+                key.DeleteValue(NotatnikConsts.RegistryFirstRunKeyName, false);
             }
             return dir;
         }
