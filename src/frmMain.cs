@@ -26,7 +26,8 @@ namespace Notatnik
         }
 
         /// <summary>
-        /// Adds a note at the end of the license's limit, or throws its NotatnikException.
+        /// Adds a new note in a selected tab; at the license's note limit its NotatnikException is
+        /// thrown and nothing is added.
         /// </summary>
         public TabPage NewNote()
         {

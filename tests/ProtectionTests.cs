@@ -5,10 +5,6 @@ using Xunit;
 
 namespace CupNotes.Tests
 {
-    /// <summary>
-    /// data/protected-note was written by ../shared/make-protected-note with the password "secret"
-    /// and the text "Top secret text".
-    /// </summary>
     public class ProtectionTests
     {
         private string m_Dir;
@@ -19,7 +15,7 @@ namespace CupNotes.Tests
         private void StartWithProtectedNote()
         {
             m_Dir = TestEnv.NewFolder();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "protected-note"), m_Dir + "pnote");
+            File.Copy(TestEnv.ProtectedNote, m_Dir + "pnote");
             File.WriteAllText(m_Dir + ".index", "Secret?pnote\r\n");
             m_Env = TestEnv.Start();
             m_Form = new frmMain(m_Env);

@@ -55,7 +55,7 @@ namespace CupNotes.Tests
         public void ADeletedProtectedNoteComesBackFromItsBackup()
         {
             string dir = TestEnv.NewFolder();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "protected-note"), dir + "gone.bak");
+            File.Copy(TestEnv.ProtectedNote, dir + "gone.bak");
             NotatnikEnv env = TestEnv.Start();
             frmMain form = new frmMain(env);
 

@@ -16,6 +16,12 @@ namespace CupNotes.Tests
     static class TestEnv
     {
         /// <summary>
+        /// Written by ../shared/make-protected-note with the password "secret" and the text
+        /// "Top secret text".
+        /// </summary>
+        public static readonly string ProtectedNote = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "protected-note");
+
+        /// <summary>
         /// A new notes folder of a user who has started CupNotes before.
         /// </summary>
         public static string NewFolder()
