@@ -325,6 +325,7 @@ namespace Notatnik
 		{
 			string path = Path.GetDirectoryName(Application.ExecutablePath) + "\\config\\";
 			SetupNotesDirectory(path);
+			m_PortableMode = true;
 		}
 		
 		public void SwitchToNormalMode()
@@ -394,6 +395,7 @@ namespace Notatnik
 					suffix++;
 				} while(Directory.Exists(di));
 				Directory.Move(m_ConfDir, di);
+				m_PortableMode = false;
 			}
 			catch(Exception e)
 			{
@@ -461,7 +463,14 @@ namespace Notatnik
 					RegistryKey key = Registry.CurrentUser.OpenSubKey(NotatnikConsts.RegistryHome, true);
 					if (key != null)
 					{
-						key.DeleteValue("Folder");
+						try
+						{
+							key.DeleteValue("Folder");
+						}
+						finally
+						{
+							key.Close();
+						}
 					}
 				}
 				catch (Exception e)
@@ -475,13 +484,21 @@ namespace Notatnik
 					RegistryKey key = Registry.CurrentUser.OpenSubKey(NotatnikConsts.RegistryAutorun, true);
 					if (key != null)
 					{
-                        key.DeleteValue(NotatnikConsts.RegistryAutorunKeyName);
+						try
+						{
+							key.DeleteValue(NotatnikConsts.RegistryAutorunKeyName);
+						}
+						finally
+						{
+							key.Close();
+						}
 					}
 				}
 				catch (Exception e)
 				{
 					// Ignore
 				}
+				m_PortableMode = true;
 			}
 			catch(Exception e)
 			{

@@ -462,12 +462,8 @@ namespace Notatnik
             encrypted[1] = 0x01;
             encrypted[2] = 0x21;
             encrypted[3] = 0x01;
-            // the salt and verifier must exist before they are copied into the header, or
-            // Array.Copy would fail on null.
-            if (m_Salt == null || m_Salt.Length != 16)
-            {
-                RegenerateSaltAndVerify();
-            }
+            // every save gets a new salt, and so a new key and IV: no two saves share them.
+            RegenerateSaltAndVerify();
             Array.Copy(m_Salt, 0, encrypted, 4, m_Salt.Length);
             // the copy length is taken from the salt, which is also 16 bytes.
             Array.Copy(m_PasswordVerify, 0, encrypted, 20, m_Salt.Length);

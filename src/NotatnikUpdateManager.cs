@@ -13,7 +13,7 @@ namespace Notatnik
 	{
 		#region Update URL
 
-		const string	m_VersionXMLURL = "http://www.vendor.example/products/notatnik/version.xml";
+		const string	m_VersionXMLURL = "https://www.vendor.example/products/notatnik/version.xml";
 		#endregion
 
 		#region Events
@@ -61,8 +61,15 @@ namespace Notatnik
 		private byte[] GetVersionXML()
 		{
 			WebClient webClient = new WebClient();
-			byte[] xmlBuffer = webClient.DownloadData(m_VersionXMLURL);
-			return xmlBuffer;
+			try
+			{
+				byte[] xmlBuffer = webClient.DownloadData(m_VersionXMLURL);
+				return xmlBuffer;
+			}
+			finally
+			{
+				webClient.Dispose();
+			}
 		}
 
 		private int GetIntegerValue(XmlElement elem, string subElemName, int def)
@@ -200,13 +207,13 @@ namespace Notatnik
 						dlurl = GetStringValue(updatemtd, "major", "");
 						isNewer = true;
 					}
-						else if(minor > NotatnikVersionInfo.Minor)
+						else if(major == NotatnikVersionInfo.Major && minor > NotatnikVersionInfo.Minor)
 						{
 							ExtractTexts(whatsnew, "minor", "default", ref title, ref content);
 							dlurl = GetStringValue(updatemtd, "minor", "");
 							isNewer = true;
 						}
-						else if(build > NotatnikVersionInfo.Build)
+						else if(major == NotatnikVersionInfo.Major && minor == NotatnikVersionInfo.Minor && build > NotatnikVersionInfo.Build)
 						{
 							ExtractTexts(whatsnew, "build", "default", ref title, ref content);
 							dlurl = GetStringValue(updatemtd, "build", "");

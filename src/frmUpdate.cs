@@ -14,6 +14,7 @@ namespace Notatnik
 
         public void Init(string title, string content, bool autoUpdateEnabled)
         {
+            this.Text = title;
             webBrowser.DocumentText = content;
             cbDontAutoUpdate.Checked = !autoUpdateEnabled;
         }

@@ -22,6 +22,13 @@ namespace CupNotes.Tests
             m_Note = m_Env.GetNote(0);
         }
 
+        private static byte[] Salt(byte[] file)
+        {
+            byte[] salt = new byte[16];
+            Array.Copy(file, 4, salt, 0, 16);
+            return salt;
+        }
+
         [Fact]
         public void AProtectedNoteOpensOnlyWithItsPassword()
         {
@@ -76,7 +83,10 @@ namespace CupNotes.Tests
             m_Env.Cleanup();
             Assert.False(m_Note.Decrypted);
             Assert.Equal("", TestEnv.Editor(m_Note).Text);
-            Assert.Equal(0xFF, File.ReadAllBytes(m_Dir + "pnote")[0]);
+            byte[] file = File.ReadAllBytes(m_Dir + "pnote");
+            Assert.Equal(0xFF, file[0]);
+            // a new salt, and so a new key and IV, for this save
+            Assert.NotEqual(Salt(File.ReadAllBytes(TestEnv.ProtectedNote)), Salt(file));
 
             Assert.True(m_Note.Tab.Unlock("secret"));
             Assert.StartsWith("edited", TestEnv.Editor(m_Note).Text);

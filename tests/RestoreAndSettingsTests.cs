@@ -101,5 +101,21 @@ namespace CupNotes.Tests
                 Assert.Equal(Application.ExecutablePath, run.GetValue(NotatnikConsts.RegistryAutorunKeyName));
             }
         }
+
+        [Fact]
+        public void AfterTheSwitchToPortableModeTheSettingsOfferNormalMode()
+        {
+            TestEnv.NewFolder();
+            NotatnikEnv env = TestEnv.Start();
+            string dest = Path.GetTempPath() + "cupnotes-portable-" + Guid.NewGuid().ToString("N");
+            env.SwitchToPortableMode(dest);
+            env.Cleanup();
+            Assert.True(File.Exists(dest + "\\config\\.index"));
+            frmSettings dlg = new frmSettings();
+            dlg.Init(env);
+            Assert.Equal("Switch to normal mode", dlg.Controls.Find("btnSwitchMode", true)[0].Text);
+            Assert.False(dlg.cbRunOnStartup.Enabled);
+            dlg.Dispose();
+        }
     }
 }
