@@ -6,38 +6,7 @@ namespace Notatnik
 {
     public partial class NotatnikLockedTab : UserControl
     {
-        private NotatnikLockedTabUnlockClickedEvent m_UnlockClicked;
-
-        /// <summary>
-        /// Lock-free add and remove. Delegates are immutable, so each pass builds a new combined
-        /// delegate. The swap only succeeds if the field still holds the value read, and otherwise
-        /// the pass retries with the newer value.
-        /// </summary>
-        public event NotatnikLockedTabUnlockClickedEvent UnlockClicked
-        {
-            add
-            {
-                NotatnikLockedTabUnlockClickedEvent old;
-                NotatnikLockedTabUnlockClickedEvent comb;
-                do
-                {
-                    old = m_UnlockClicked;
-                    comb = (NotatnikLockedTabUnlockClickedEvent)Delegate.Combine(old, value);
-                } while (System.Threading.Interlocked.CompareExchange<NotatnikLockedTabUnlockClickedEvent>
-                    (ref m_UnlockClicked, comb, old) != old);
-            }
-            remove
-            {
-                NotatnikLockedTabUnlockClickedEvent old;
-                NotatnikLockedTabUnlockClickedEvent comb;
-                do
-                {
-                    old = m_UnlockClicked;
-                    comb = (NotatnikLockedTabUnlockClickedEvent)Delegate.Remove(old, value);
-                } while (System.Threading.Interlocked.CompareExchange<NotatnikLockedTabUnlockClickedEvent>
-                    (ref m_UnlockClicked, comb, old) != old);
-            }
-        }
+        public event NotatnikLockedTabUnlockClickedEvent UnlockClicked;
 
         public NotatnikLockedTab()
         {
@@ -46,9 +15,9 @@ namespace Notatnik
 
         private void lOpen_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (m_UnlockClicked != null)
+            if (UnlockClicked != null)
             {
-                m_UnlockClicked(this);
+                UnlockClicked(this);
             }
         }
 
@@ -58,8 +27,7 @@ namespace Notatnik
         /// </summary>
         private void pMain_Resize(object sender, EventArgs e)
         {
-            int Y = (this.Height - this.pMessageAndButton.Height) / 2;
-            pMessageAndButton.Top = Y;
+            pMessageAndButton.Top = (this.Height - this.pMessageAndButton.Height) / 2;
         }
     }
 }
