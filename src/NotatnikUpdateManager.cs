@@ -63,8 +63,7 @@ namespace Notatnik
 			WebClient webClient = new WebClient();
 			try
 			{
-				byte[] xmlBuffer = webClient.DownloadData(m_VersionXMLURL);
-				return xmlBuffer;
+				return webClient.DownloadData(m_VersionXMLURL);
 			}
 			finally
 			{
@@ -118,19 +117,19 @@ namespace Notatnik
 			
             
 			// Get the update type section
-			XmlNodeList majors = whatsnew.GetElementsByTagName(updateType);
-			if(majors.Count > 0)
-				if(majors[0] is XmlElement)
+			XmlNodeList sections = whatsnew.GetElementsByTagName(updateType);
+			if(sections.Count > 0)
+				if(sections[0] is XmlElement)
 				{
 					// Get language section
-					XmlElement major = (XmlElement)majors[0];
-					XmlNodeList defaults = major.GetElementsByTagName(lang);
-					if(defaults.Count > 0)
-						if(defaults[0] is XmlElement)
+					XmlElement section = (XmlElement)sections[0];
+					XmlNodeList langSections = section.GetElementsByTagName(lang);
+					if(langSections.Count > 0)
+						if(langSections[0] is XmlElement)
 						{
-							XmlElement default0 = (XmlElement)defaults[0];
-							title = GetStringValue(default0, "title", title);
-							content = GetStringValue(default0, "content", content);							
+							XmlElement langSection = (XmlElement)langSections[0];
+							title = GetStringValue(langSection, "title", title);
+							content = GetStringValue(langSection, "content", content);							
 						}
 				}
 		}
@@ -153,25 +152,25 @@ namespace Notatnik
 				throw new NotatnikUpdateManagerException("Bad update document");
 
 			// Does it contain the 'id' tag?
-			XmlNodeList ids = doc.DocumentElement.GetElementsByTagName("id");
-			if(ids.Count <= 0)
+			XmlNodeList nodes = doc.DocumentElement.GetElementsByTagName("id");
+			if(nodes.Count <= 0)
 				throw new NotatnikUpdateManagerException("Bad update document");
 
 			// Check product id
-			if(ids[0].InnerXml != "1649C91B-7C9C-4442-B647-D6389614DAF0")
+			if(nodes[0].InnerXml != "1649C91B-7C9C-4442-B647-D6389614DAF0")
 				throw new NotatnikUpdateManagerException("Bad update document");
 
 			// Yes. Process version
-			ids = doc.DocumentElement.GetElementsByTagName("version");
-			if(ids.Count > 0)	// Found version number
-				if(ids[0] is XmlElement)
+			nodes = doc.DocumentElement.GetElementsByTagName("version");
+			if(nodes.Count > 0)	// Found version number
+				if(nodes[0] is XmlElement)
 				{
-					XmlElement version = (XmlElement)ids[0];
-					ids = version.GetElementsByTagName("number");
-					if(ids.Count > 0)
-						if(ids[0] is XmlElement)
+					XmlElement version = (XmlElement)nodes[0];
+					nodes = version.GetElementsByTagName("number");
+					if(nodes.Count > 0)
+						if(nodes[0] is XmlElement)
 						{
-							XmlElement number = (XmlElement)ids[0];
+							XmlElement number = (XmlElement)nodes[0];
 							// Process <major> tag
 							major = GetIntegerValue(number, "major", major);
 							minor = GetIntegerValue(number, "minor", minor);
@@ -180,22 +179,22 @@ namespace Notatnik
 					
 					string	dlurl = "";
 					// Get 'whatsnew' section
-					ids = version.GetElementsByTagName("whatsnew");
+					nodes = version.GetElementsByTagName("whatsnew");
 					XmlElement whatsnew = null;
-					if(ids.Count > 0)
-						if(ids[0] is XmlElement)
+					if(nodes.Count > 0)
+						if(nodes[0] is XmlElement)
 						{
-							whatsnew = (XmlElement)ids[0];
+							whatsnew = (XmlElement)nodes[0];
 						}
 					
-					ids = version.GetElementsByTagName("updatemethod");
+					nodes = version.GetElementsByTagName("updatemethod");
 					XmlElement updatemtd = null;
 
-					if(ids.Count > 0)
-						if(ids[0] is XmlElement)
-							updatemtd = (XmlElement)ids[0];
+					if(nodes.Count > 0)
+						if(nodes[0] is XmlElement)
+							updatemtd = (XmlElement)nodes[0];
 
-					// Analyze version numbers ot see if the newer version is available
+					// Analyze version numbers to see if the newer version is available
 					bool	isNewer = false;
 					string	title = "";
 					string	content = "";
@@ -229,8 +228,7 @@ namespace Notatnik
 							if(yn)
 							{
 								dlurl = GetStringValue(version, "dlpageurl", "");
-                                NotatnikUpdateMethod mtd = NotatnikUpdateMethod.Unknown;
-								Update(mtd, dlurl);
+								Update(NotatnikUpdateMethod.Unknown, dlurl);
 							}
 						}
 
