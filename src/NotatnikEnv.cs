@@ -152,10 +152,9 @@ namespace Notatnik
 							{
 								if(Path.GetExtension(fname) == "")
 								{
-									string name = simplename;
 									// Each rebuilt line has the index format "display?filename",
 									// e.g. "Untitled?abc123".
-									idx += "Untitled?" + name + "\r\n";
+									idx += "Untitled?" + simplename + "\r\n";
 								}
 							}
 						}

@@ -183,7 +183,7 @@ namespace Notatnik
                 {
                     dirName += @"\";
                 }
-                Notatnik.SafeSaver.Save(noteBytes, fname, dirName);
+                SafeSaver.Save(noteBytes, fname, dirName);
             }
         }
 
@@ -493,8 +493,7 @@ namespace Notatnik
                 ret.Length, enc, 0);
 
             // now copy to our content buffer
-            int retSize = encrypted.Length + numEncrypted;
-            byte[] ret2 = new byte[retSize];
+            byte[] ret2 = new byte[encrypted.Length + numEncrypted];
             Array.Copy(encrypted, ret2, encrypted.Length);
             Array.Copy(enc, 0, ret2, encrypted.Length, numEncrypted);
 
@@ -653,9 +652,7 @@ namespace Notatnik
             string fname = "";
             for (int i=0; i != 4; ++i)
             {
-                int rndno = m_Env.Random.Next();
-                string part = Convert.ToString(rndno, 16);
-                fname += part;
+                fname += Convert.ToString(m_Env.Random.Next(), 16);
             }
             return fname;
         }
