@@ -4,14 +4,14 @@ namespace Notatnik
 {
     public partial class frmUpdate : Form
     {
-        /// <summary>
-        /// The check box is worded as "turn off", so it shows the inverse of the flag.
-        /// </summary>
         public frmUpdate()
         {
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The check box is worded as "turn off", so it shows the inverse of the flag.
+        /// </summary>
         public void Init(string title, string content, bool autoUpdateEnabled)
         {
             this.Text = title;
